@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace MonitoringDeviceHmiPanel
 {
@@ -27,5 +28,19 @@ namespace MonitoringDeviceHmiPanel
 
 			void _DrawToBitmap(Bitmap bitmap, Rectangle rectangle);
 		} // interface IFacadePanel
+
+		/// <summary>
+		/// Draws control into rectangle of bitmap, then each child at its place, back to front and
+		/// recursively: under Mono, Control.DrawToBitmap paints the control alone.
+		/// </summary>
+		public static void DrawWithChildren(Control control, Bitmap bitmap, Rectangle rectangle)
+		{
+			control.DrawToBitmap(bitmap, rectangle);
+			for (int i = control.Controls.Count - 1; i >= 0; i--)
+			{
+				Control child = control.Controls[i];
+				DrawWithChildren(child, bitmap, new Rectangle(rectangle.X + child.Left, rectangle.Y + child.Top, child.Width, child.Height));
+			}
+		}
 	}
 }

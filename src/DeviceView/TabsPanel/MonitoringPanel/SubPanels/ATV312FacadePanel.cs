@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using MonitoringDeviceHmiPanel.commonFacadePanel;
+using static MonitoringDeviceHmiPanel.commonFacadePanel;
 
 namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 {
@@ -50,7 +50,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
         /// </summary>
         public void _DrawToBitmap(Bitmap bitmap, Rectangle rectangle)
         {
-            DrawToBitmap(bitmap, rectangle);
+            DrawWithChildren(this, bitmap, rectangle);
         }
     }
 }

@@ -8,8 +8,9 @@ using System.Windows.Forms;
 using GUILibrary.Controls.Monitoring;
 using GUILibrary.Controls.Monitoring.DigitalDisplay.Context;
 using GUILibrary.Controls.Monitoring.DigitalDisplay.Strategy;
+using DeviceView.TabsPanel.MonitoringPanel.SubPanels;
 
-namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
+namespace GUILibrary.Controls.Monitoring.DigitalDisplay
 {
 
     #region TEMP

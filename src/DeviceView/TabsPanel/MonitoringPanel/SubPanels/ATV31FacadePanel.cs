@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using MonitoringDeviceHmiPanel.commonFacadePanel;
+using static MonitoringDeviceHmiPanel.commonFacadePanel;
 
 namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 {
@@ -46,7 +46,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
         public void _DrawToBitmap(Bitmap bitmap, Rectangle rectangle)
         {
             // Renders the panel with its child display into rectangle of bitmap.
-            this.DrawToBitmap(bitmap, rectangle);
+            DrawWithChildren(this, bitmap, rectangle);
         }
     }
 }
