@@ -39,6 +39,8 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 		#region Fields
 		private global::MonitoringDeviceHmiPanel.commonFacadePanel.IFacadePanel imageProvider  = null;
 		private IDictionary<string, int> parameterReferencesCounter = null;
+		// Every panel on the same active monitoring group shares that group's counts.
+		private static readonly IDictionary<IGroup, IDictionary<string, int>> groupReferencesCounters = new Dictionary<IGroup, IDictionary<string, int>>();
 
 		const string PARAM_LD1 = "LD1";
 		const string PARAM_LD2 = "LD2";

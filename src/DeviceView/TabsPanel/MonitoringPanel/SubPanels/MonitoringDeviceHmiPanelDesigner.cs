@@ -124,8 +124,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 		}
 
 		/// <summary>
-		/// Clears both data source properties and creates the reference counter before any layout
-		/// build uses them.
+		/// Clears both data source properties before any layout build uses them.
 		/// </summary>
 		void InitializeComponent2()
 		{
@@ -134,7 +133,6 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 
 			SetPropertyValue(DATA_SOURCE_PMPORT_MODELID, null);
 			SetPropertyValue(DATA_SOURCE_DATASET, null);
-			this.parameterReferencesCounter = new Dictionary<string, int>();
 
 			this.pnScrollable.SuspendLayout();
 			// Resuming with true forces a layout pass on the scrollable panel.
@@ -301,6 +299,8 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 			object parametersManagerPort = this.GetPropertyValue("KERNEL");
 			IGroup ActiveMonitoringGroup = model.GetGroup(MonitoringDeviceHmiPanel.ACTIVE_MONITORING_GROUP);
 			string Id = parameter.Id;
+			if (!groupReferencesCounters.TryGetValue(ActiveMonitoringGroup, out this.parameterReferencesCounter))
+				groupReferencesCounters.Add(ActiveMonitoringGroup, this.parameterReferencesCounter = new Dictionary<string, int>());
 
 			if (operation == "ADD")
 			{
