@@ -76,11 +76,11 @@ namespace MonitoringDeviceHmiPanel.Tests
 				host.LD1.Value = (ushort)0x2038;
 				Bitmap picture = (Bitmap)Picture(panel).Image;
 				Assert.Equal(front.Size, picture.Size);
-				int lastCharacter = FrontPanelTests.LitPixels(picture, 160, 240);
+				int lastCharacter = FrontPanelTests.LitPixels(picture, front.Width * 2 / 3, front.Width);
 
 				host.LD2.Value = (ushort)0x3820;
 				picture = (Bitmap)Picture(panel).Image;
-				Assert.True(FrontPanelTests.LitPixels(picture, 160, 240) > lastCharacter);
+				Assert.True(FrontPanelTests.LitPixels(picture, front.Width * 2 / 3, front.Width) > lastCharacter);
 
 				other.Value = (ushort)0x3838;
 				Assert.Same(picture, Picture(panel).Image);
