@@ -101,7 +101,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 						IEnumerator<IParameter> actualDataParameters = actualDataGroup.GetParameters().GetEnumerator();
 						// Links each parameter of the named group through its Value attribute
 						// path.
-						while (actualDataParameters.MoveNext() != false)
+						while (actualDataParameters.MoveNext())
 						{
 							Linker.RegisterLink(actualDataParameters.Current, BuildCompletePath(actualDataParameters.Current, "Value"));
 						}

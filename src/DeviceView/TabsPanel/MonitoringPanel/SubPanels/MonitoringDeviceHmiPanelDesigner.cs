@@ -145,11 +145,11 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 		/// </summary>
 		private string GetDriveType()
 		{
-			ParametersManagerBrick parametersManagerBrick = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(MonitoringDeviceHmiPanel.TOPOLOGY_PROVIDER_PATH);
-			string haveDeviceModule = parametersManagerBrick.parameterManagerPort.GetAttribute(string.Format(MonitoringDeviceHmiPanel.ATV31_DEVICE_MODULE_TO_LOAD)).AsString();
-			if (haveDeviceModule == "{}")
+			ParametersManagerBrick parametersManagerBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(MonitoringDeviceHmiPanel.TOPOLOGY_PROVIDER_PATH);
+			string deviceModuleToLoad = parametersManagerBrick.parameterManagerPort.GetAttribute(MonitoringDeviceHmiPanel.ATV31_DEVICE_MODULE_TO_LOAD).AsString();
+			if (deviceModuleToLoad == "{}")
 			{
-				return (MonitoringDeviceHmiPanel.DRIVE_ATV312);
+				return MonitoringDeviceHmiPanel.DRIVE_ATV312;
 			}
 			else
 			{
@@ -163,8 +163,8 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 		private void ResizePicture()
 		{
 			// Width, Height
-			float newWidth = (float)this.imageProvider.GetWidth() * (float)this.tbZoom.Value / (float)this.tbZoom.Maximum;
-			float newHeight = (float)this.imageProvider.GetHeight() * (float)this.tbZoom.Value / (float)this.tbZoom.Maximum;
+			float newWidth = (float)this.imageProvider.GetWidth() * this.tbZoom.Value / this.tbZoom.Maximum;
+			float newHeight = (float)this.imageProvider.GetHeight() * this.tbZoom.Value / this.tbZoom.Maximum;
 			NotifyPicImageHaveToChange(new Size((int)newWidth, (int)newHeight));
 		}
 
@@ -175,8 +175,8 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 		private void ReLocatePicture()
 		{
 			// Width is the only needed information here
-			float screenWidth = (float)this.pnScrollable.Width / 2.0f;
-			float pictureBoxWidth = (float)this.picImage.Width / 2.0f;
+			float screenWidth = this.pnScrollable.Width / 2.0f;
+			float pictureBoxWidth = this.picImage.Width / 2.0f;
 			float middleW = screenWidth - pictureBoxWidth;
 
 			NotifyPicImageHaveToChange(new Point((int)middleW, this.picImage.Location.Y));
@@ -259,13 +259,11 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 				}
 				else if (args is Size)
 				{
-					Size sizeOfPicture = args is Size ? ((Size)args) : new Size();
-					this.picImage.ClientSize = sizeOfPicture;
+					this.picImage.ClientSize = (Size)args;
 				}
 				else if (args is Point)
 				{
-					Point locationOfPicture = args is Point ? ((Point)args) : new Point();
-					this.picImage.Location = locationOfPicture;
+					this.picImage.Location = (Point)args;
 				}
 			}
 		}
