@@ -83,7 +83,6 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 						// this cast throw.
 						KeyValuePair<IParametersManagerPort, string> current = (KeyValuePair<IParametersManagerPort, string>)modelId;
 						IModel monitoringModel = current.Key.GetModel(current.Value);
-						this.GetPropertyValue("KERNEL");
 						// GetDriveType returns only one of these two names, so imageProvider is
 						// always set before ResizePicture reads it.
 						string driveType = this.GetDriveType();

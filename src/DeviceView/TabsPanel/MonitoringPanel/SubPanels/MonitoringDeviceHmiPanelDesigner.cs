@@ -294,7 +294,6 @@ namespace DeviceView.TabsPanel.MonitoringPanel.SubPanels
 		/// </summary>
 		private void AddOrRemoveActiveMonitoringParameter(string operation, IParameter parameter)
 		{
-			object parametersManagerPort = this.GetPropertyValue("KERNEL");
 			IGroup ActiveMonitoringGroup = model.GetGroup(MonitoringDeviceHmiPanel.ACTIVE_MONITORING_GROUP);
 			string Id = parameter.Id;
 			if (!groupReferencesCounters.TryGetValue(ActiveMonitoringGroup, out this.parameterReferencesCounter))
